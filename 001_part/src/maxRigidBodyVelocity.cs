@@ -43,12 +43,11 @@ GameObject singlePlayerMenager = GameObject.Find ("Menu");
 			waitTime -= Time.deltaTime;
 			rigidbody.velocity = new Vector3 (0, 0, 0);
 			// After the pause the puck reappears, and puanver lets singlePlayerMenager award one
-			// point.
+			// point and clear AiP.
 			if (waitTime < 0) 
 			{
 				transform.position = new Vector3 (1.20771f, -0.6453364f, 1.244508f);
 				puanver =true;
-				AiP = false;
 			}
 		}  
 		if (PlayerP)
@@ -61,7 +60,6 @@ GameObject singlePlayerMenager = GameObject.Find ("Menu");
  
 				// After a player goal the puck resets at z 3.431422 rather than 1.244508.
 				transform.position = new Vector3 (1.20771f, -0.6453364f, 3.431422f);
-				PlayerP = false;
 				puanver = true;
 			}
 		}

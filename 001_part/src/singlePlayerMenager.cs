@@ -38,17 +38,19 @@ public class singlePlayerMenager : MonoBehaviour {
 		// Text receives the score before this frame's increment, so displays lag one frame.
 		pscorecType.point = pointPlayer;
 		Aisct.point = pointAI;
-					// AiP is still true on the frame puanver turns on, so exactly one point is
-					// given per goal before puanver is cleared.
+					// AiP stays true until puanver turns on after the pause, so exactly one point
+					// is given per goal, and both flags are cleared here.
 					if (rigi.AiP && maxRigidBodyVelocity.puanver) {
 						
 						pointAI++;
 						maxRigidBodyVelocity.puanver= false;
+						rigi.AiP = false;
 						}
 					if (rigi.PlayerP && maxRigidBodyVelocity.puanver) {
 						
 						pointPlayer++;
 						maxRigidBodyVelocity.puanver= false;
+						rigi.PlayerP = false;
 						}
 						bool start = false;
 		// Paddles spawn only once per game, when single-player starts and none exists.
