@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -9,6 +10,7 @@ using Xunit;
 public class GameTests {
 	const float tableY = -0.6453364f;
 	static GameObject Puck => GameObject.Find ("Sphere");
+	static Vector3 Paddle (string name) => GameObject.Find (name).transform.position;
 
 	public GameTests () {
 		maxRigidBodyVelocity.puanver = false;
@@ -58,6 +60,41 @@ public class GameTests {
 	}
 
 	[Fact]
+	public void ScoreTextsShowOnlyDuringAGame () {
+		Wait (1);
+		Assert.Equal ("", Text ("PlayerText"));
+		Assert.Equal ("", Text ("AiText"));
+		Play ("medium");
+		Assert.Equal ("Player  0", Text ("PlayerText"));
+		Assert.Equal ("Ai  0", Text ("AiText"));
+		foreach (GUIText text in new[] { "PlayerText", "AiText" }.Select (n => GameObject.Find (n).guiText)) {
+			Assert.Equal (Color.red, text.material.color);
+			Assert.Equal (35, text.fontSize);
+		}
+	}
+
+	[Fact]
+	public void GameSpawnsThePaddlesOnceAndExitClearsIt () {
+		Click (400, 180);
+		Click (400, 260);
+		Wait (1);
+		Assert.Equal (new Vector3 (1.20173f, -0.6184071f, 0.3f), Paddle ("Player(Clone)"));
+		Assert.Equal (4.72928f, Paddle ("AI(Clone)").z);
+		Wait (5);
+		Assert.Single (Engine.scene, g => g.name == "Player(Clone)");
+		Assert.Single (Engine.scene, g => g.name == "AI(Clone)");
+		singlePlayerMenager game = (singlePlayerMenager)GameObject.Find ("Menu").GetComponent (typeof(singlePlayerMenager));
+		game.pointPlayer = game.pointAI = 2;
+		Click (100, 500);
+		Wait (1);
+		Assert.Null (GameObject.Find ("Player(Clone)"));
+		Assert.Null (GameObject.Find ("AI(Clone)"));
+		Assert.Equal (0, game.pointPlayer);
+		Assert.Equal (0, game.pointAI);
+		Assert.True (Screen.showCursor);
+	}
+
+	[Fact]
 	public void EachGoalGivesOnePointAfterThePause () {
 		Play ("medium");
 		Put (new Vector3 (1.2f, tableY, 5.3f), new Vector3 ());
@@ -71,5 +108,91 @@ public class GameTests {
 		Assert.Equal (1.244508f, Puck.transform.position.z);
 		Assert.Equal ("Ai  1", Text ("AiText"));
 		Assert.Equal ("Player  1", Text ("PlayerText"));
+	}
+
+	[Fact]
+	public void PuckIsHeldOutsideAGameAndKeptOnTheTableInOne () {
+		Vector3 start = Puck.transform.position;
+		Put (new Vector3 (0.5f, tableY, 3), new Vector3 (1, 0, 1));
+		Wait (1);
+		Assert.Equal (start, Puck.transform.position);
+		Play ("medium");
+		foreach (Vector3 away in new[] { new Vector3 (3, tableY, 2), new Vector3 (1, tableY, -1.5f) }) {
+			Put (away, new Vector3 (1, 0, 0));
+			Wait (1);
+			Assert.Equal (start, Puck.transform.position);
+			Assert.Equal (new Vector3 (), Puck.rigidbody.velocity);
+		}
+		Put (new Vector3 (1.2f, tableY, 1), new Vector3 (6, 0, 8));
+		Wait (1);
+		Assert.Equal (5.7f, Puck.rigidbody.velocity.x, 3);
+		Assert.Equal (7.6f, Puck.rigidbody.velocity.z, 3);
+	}
+
+	[Fact]
+	public void PlayersPaddleFollowsTheMouseOverTheTableAndStrikesThePuck () {
+		Play ("medium");
+		Assert.False (Screen.showCursor);
+		Move (300, 200);
+		Assert.Equal (0.2f, Paddle ("Player(Clone)").x, 3);
+		Assert.Equal (2.0f, Paddle ("Player(Clone)").z, 3);
+		movePlayer.hedef = new Vector3 (1, 0, 1);
+		Move (-10, -10);
+		Assert.Equal (0.2f, Paddle ("Player(Clone)").x, 3);
+		Assert.Equal (2.0f, Paddle ("Player(Clone)").z, 3);
+		Put (new Vector3 (0.2f, tableY, 2.2f), new Vector3 ());
+		Wait (1);
+		Assert.True (Puck.rigidbody.velocity.z > 0);
+	}
+
+	[Fact]
+	public void AiClosesInFasterWhenHardAndStrikesThePuckBack () {
+		Play ("easy");
+		float easy = Paddle ("AI(Clone)").z - 4.72928f;
+		Program.Load ("scene 1");
+		Play ("hard");
+		Assert.True (Paddle ("AI(Clone)").z - 4.72928f > easy);
+		Vector3 ai = Paddle ("AI(Clone)");
+		Put (new Vector3 (ai.x, tableY, ai.z - 0.2f), new Vector3 ());
+		Wait (1);
+		Assert.True (Puck.rigidbody.velocity.z < 0);
+	}
+
+	[Fact]
+	public void SideWallSendsThePuckBackFaster () {
+		Play ("medium");
+		Put (new Vector3 (0.2f, tableY, 1), new Vector3 (-3, 0, 0));
+		Wait (3);
+		Assert.True (Puck.rigidbody.velocity.x > 3);
+	}
+
+	[Fact]
+	public void CornerWidensOnTheFrameThePuckEnters () {
+		Play ("medium");
+		Transform corner = GameObject.Find ("corner").transform;
+		Put (new Vector3 (0.15f, tableY, 0.15f), new Vector3 ());
+		Wait (1);
+		Assert.Equal (new Vector3 (0.2f, 0.4f, 0.2f), corner.localScale);
+		Wait (1);
+		Assert.Equal (new Vector3 (0.1f, 0.4f, 0.1f), corner.localScale);
+	}
+
+	[Fact]
+	public void AdShowsOnceASecondAfterSceneOneStarts () {
+		TextWriter console = Console.Out;
+		StringWriter output = new StringWriter ();
+		Console.SetOut (output);
+		try {
+			Wait (55);
+			Assert.DoesNotContain ("shown", output.ToString ());
+			Wait (70);
+			Assert.Single (output.ToString ().Split ('\n'), line => line.Contains ("shown"));
+			Program.Load ("menu");
+			Wait (125);
+			Assert.False (AdMob.isInterstitalReady ());
+			Assert.Single (output.ToString ().Split ('\n'), line => line.Contains ("shown"));
+		} finally {
+			Console.SetOut (console);
+		}
 	}
 }
