@@ -1,5 +1,6 @@
 // The engine's host part: loads the game's scene, feeds typed mouse input and runs frames.
 using System;
+using System.Linq;
 using UnityEngine;
 
 public static class Program {
@@ -72,8 +73,7 @@ public static class Program {
 				Console.WriteLine ($"  {g.name} \"{g.guiText.text}\" {g.guiText.material.color} size {g.guiText.fontSize}");
 		Rigidbody puck = GameObject.Find ("Sphere").rigidbody;
 		Console.WriteLine ($"  puck {puck.transform.position} speed {puck.velocity.magnitude:0.##}");
-		foreach (string name in new[] { "Player(Clone)", "AI(Clone)" })
-			if (GameObject.Find (name) != null)
-				Console.WriteLine ($"  {name} {GameObject.Find (name).transform.position}");
+		foreach (GameObject paddle in Engine.scene.Where (g => g.name.EndsWith ("(Clone)")))
+			Console.WriteLine ($"  {paddle.name} {paddle.transform.position}");
 	}
 }

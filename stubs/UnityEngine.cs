@@ -277,7 +277,6 @@ namespace UnityEngine {
 			foreach (GameObject g in objects) Send (g, "OnGUI");
 			scene.RemoveAll (doomed.Contains);
 			doomed.Clear ();
-			Input.pressed = false;
 		}
 
 		static float Now { get { return frame * Time.deltaTime; } }
