@@ -301,7 +301,7 @@ namespace UnityEngine {
 						Trigger (c, o, touching.Contains ((c, o)) ? "OnTriggerStay" : "OnTriggerEnter");
 					} else if (!Overlap (c, old, o)) {
 						// The axis of least overlap is the contact normal.
-						int axis = Enumerable.Range (0, 3).OrderBy (i => Gap (c, moved, o, i)).First ();
+						int axis = Enumerable.Range (0, 3).OrderBy (i => Depth (c, moved, o, i)).First ();
 						Vector3 normal = new Vector3 (), v = body.velocity;
 						normal[axis] = moved[axis] > o.transform.position[axis] ? 1 : -1;
 						v[axis] = -v[axis];
@@ -321,12 +321,12 @@ namespace UnityEngine {
 		}
 
 		// How far the two boxes overlap on one axis (negative when apart).
-		static float Gap (Collider a, Vector3 at, Collider b, int i) {
+		static float Depth (Collider a, Vector3 at, Collider b, int i) {
 			return (a.transform.localScale[i] + b.transform.localScale[i]) / 2 - Math.Abs (at[i] - b.transform.position[i]);
 		}
 
 		static bool Overlap (Collider a, Vector3 at, Collider b) {
-			return Enumerable.Range (0, 3).All (i => Gap (a, at, b, i) > 0);
+			return Enumerable.Range (0, 3).All (i => Depth (a, at, b, i) > 0);
 		}
 
 		static void Trigger (Collider body, Collider trigger, string message) {
