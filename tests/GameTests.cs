@@ -146,12 +146,16 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void AiClosesInFasterWhenHardAndStrikesThePuckBack () {
+	public void AiClosesInFasterWhenHardFollowsThePuckOnItsHalfAndStrikesItBack () {
 		Play ("easy");
 		float easy = Paddle ("AI(Clone)").z - 4.72928f;
 		Program.Load ("scene 1");
 		Play ("hard");
 		Assert.True (Paddle ("AI(Clone)").z - 4.72928f > easy);
+		Put (new Vector3 (0.5f, tableY, 3.5f), new Vector3 ());
+		Wait (10);
+		Assert.True (Paddle ("AI(Clone)").z < 4.5f);
+		Assert.True (Paddle ("AI(Clone)").x < 1.1f);
 		Vector3 ai = Paddle ("AI(Clone)");
 		Put (new Vector3 (ai.x, tableY, ai.z - 0.2f), new Vector3 ());
 		Wait (1);

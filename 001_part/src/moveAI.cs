@@ -25,14 +25,14 @@ public class moveAI : MonoBehaviour {
 	public void Update () 
 	{ 
 		float Z;float X ;
-		// Any z at or above 2.501352 sends the paddle to its home spot; every other z meets the
-		// second test, so the tracking branch is never reached.
-		if (other.transform.position.z >= 2.501352f) 
+		// A puck on the player's half or past 4.53 sends the paddle to its home spot; between
+		// them the paddle follows it.
+		if (other.transform.position.z <= 2.501352f) 
 		{
 			X = 1.20173f;
 			Z = 4.933f; 
 		}
-		else if (other.transform.position.z <= 4.53f)
+		else if (other.transform.position.z >= 4.53f)
 		{ 
 			X = 1.20173f;
 			Z = 4.953f; 

@@ -12,13 +12,12 @@ public class movePlayer : MonoBehaviour {
 	public bool move;
 	float hiz = 3;
 	/// <summary>
-	/// Speed hiz is 20 only on frames where the paddle moved and move was false before, so it
-	/// alternates while moving; otherwise 3.
+	/// Speed hiz is 20 on frames where the paddle moved; otherwise 3.
 	/// </summary>
 	public void hareket() {
 			
 			mesafe = Vector3.Distance(oldpos, transform.position);
-		if (mesafe != 0 && !move)
+		if (mesafe != 0)
 			move = true;
 				else
 						move = false;
