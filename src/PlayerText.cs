@@ -11,15 +11,15 @@ public class PlayerText : MonoBehaviour {
 	public void Update () 
 	{
 		// Looked up every frame by name; throws if no "Menu" object with a menu component exists.
-		GameObject singlePlayerMenager = GameObject.Find ("Menu");
-		menu scoreManager = (menu)singlePlayerMenager.GetComponent (typeof(menu));
+		GameObject menuObject = GameObject.Find ("Menu");
+		menu gameMenu = (menu)menuObject.GetComponent (typeof(menu));
 		guiText.material.color = Color.red;
 
 		guiText.fontSize = 35;
 		// Text is blank outside single-player and shows "Player  <point>" during it.
-		if (!scoreManager.singlePlayer)
+		if (!gameMenu.singlePlayer)
 						guiText.text ="";
-		if(scoreManager.singlePlayer)
+		if(gameMenu.singlePlayer)
 						guiText.text = "Player" + "  "+point;
 	}
 	

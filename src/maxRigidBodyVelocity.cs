@@ -12,8 +12,8 @@ public class maxRigidBodyVelocity : MonoBehaviour {
 
 	public void Update () 
 	{
-GameObject singlePlayerMenager = GameObject.Find ("Menu");
-		menu scoreManager = (menu)singlePlayerMenager.GetComponent (typeof(menu));
+GameObject menuObject = GameObject.Find ("Menu");
+		menu gameMenu = (menu)menuObject.GetComponent (typeof(menu));
 
 		// Leaving the x range -1 to 2.8 or z range -1 to 6 stops the puck and puts it back at the
 		// start spot.
@@ -29,7 +29,7 @@ GameObject singlePlayerMenager = GameObject.Find ("Menu");
 		
 
 		// Outside single-player the puck is held at the start spot every frame.
-		if (!scoreManager.singlePlayer) {
+		if (!gameMenu.singlePlayer) {
 						rigidbody.velocity = new Vector3 (0, 0, 0);
 						transform.position = new Vector3 (1.20771f, -0.6453364f, 1.244508f);
 				}

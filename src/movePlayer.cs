@@ -33,8 +33,8 @@ public class movePlayer : MonoBehaviour {
 	{
 	
 		hareket ();
-		GameObject singlePlayerMenager = GameObject.Find ("Menu");
-		menu scoreManager = (menu)singlePlayerMenager.GetComponent (typeof(menu));
+		GameObject menuObject = GameObject.Find ("Menu");
+		menu gameMenu = (menu)menuObject.GetComponent (typeof(menu));
 		// Reassigned every frame, so the puck must keep the name "Sphere".
 		other = GameObject.Find("Sphere");  
 
@@ -57,7 +57,7 @@ public class movePlayer : MonoBehaviour {
 
 								other.rigidbody.AddForce(dir * (other.rigidbody.velocity.magnitude+hiz), ForceMode.Impulse);
 							}   
-							if(scoreManager.singlePlayer)
+							if(gameMenu.singlePlayer)
 							{
 								Screen.showCursor= false;
 								// Paddle x follows the cursor hit only while the cursor is inside

@@ -23,7 +23,7 @@ public class singlePlayerMenager : MonoBehaviour {
 		// Frame rate is pinned to 60 each frame, which the per-frame force and Lerp tuning rely
 		// on.
 		Application.targetFrameRate = 60;
-		GameObject singlePlayerMenager = GameObject.Find ("Menu");
+		GameObject menuObject = GameObject.Find ("Menu");
 		GameObject PlayerText = GameObject.Find ("PlayerText");
 		GameObject AiText = GameObject.Find ("AiText");
 		// Spawned paddles are found by their default clone names, so the prefabs must be named
@@ -33,7 +33,7 @@ public class singlePlayerMenager : MonoBehaviour {
 		GameObject Sphere = GameObject.Find ("Sphere");
 		AiText Aisct = (AiText)AiText.GetComponent (typeof(AiText));
 		PlayerText pscorecType = (PlayerText)PlayerText.GetComponent (typeof(PlayerText));
-		menu scoreManager = (menu)singlePlayerMenager.GetComponent (typeof(menu));
+		menu gameMenu = (menu)menuObject.GetComponent (typeof(menu));
 		maxRigidBodyVelocity rigi = (maxRigidBodyVelocity)Sphere.GetComponent (typeof(maxRigidBodyVelocity));
 		// Text receives the score before this frame's increment, so displays lag one frame.
 		pscorecType.point = pointPlayer;
@@ -54,11 +54,11 @@ public class singlePlayerMenager : MonoBehaviour {
 						}
 						bool start = false;
 		// Paddles spawn only once per game, when single-player starts and none exists.
-		if(scoreManager.singlePlayer && player == null)
+		if(gameMenu.singlePlayer && player == null)
 			start= true;
 						// Leaving single-player restores the cursor, zeroes both scores and
 						// destroys the paddles.
-						if(!scoreManager.singlePlayer && player !=null )
+						if(!gameMenu.singlePlayer && player !=null )
 						{
 						Screen.showCursor = true;
 						pointPlayer = 0;
