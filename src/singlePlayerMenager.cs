@@ -24,20 +24,20 @@ public class singlePlayerMenager : MonoBehaviour {
 		// on.
 		Application.targetFrameRate = 60;
 		GameObject menuObject = GameObject.Find ("Menu");
-		GameObject PlayerText = GameObject.Find ("PlayerText");
-		GameObject AiText = GameObject.Find ("AiText");
+		GameObject playerTextObject = GameObject.Find ("PlayerText");
+		GameObject aiTextObject = GameObject.Find ("AiText");
 		// Spawned paddles are found by their default clone names, so the prefabs must be named
 		// "Player" and "AI".
 		GameObject player = GameObject.Find ("Player(Clone)");
 		GameObject ai = GameObject.Find ("AI(Clone)");
 		GameObject Sphere = GameObject.Find ("Sphere");
-		AiText Aisct = (AiText)AiText.GetComponent (typeof(AiText));
-		PlayerText pscorecType = (PlayerText)PlayerText.GetComponent (typeof(PlayerText));
+		AiText aiText = (AiText)aiTextObject.GetComponent (typeof(AiText));
+		PlayerText playerText = (PlayerText)playerTextObject.GetComponent (typeof(PlayerText));
 		menu gameMenu = (menu)menuObject.GetComponent (typeof(menu));
 		maxRigidBodyVelocity rigi = (maxRigidBodyVelocity)Sphere.GetComponent (typeof(maxRigidBodyVelocity));
 		// Text receives the score before this frame's increment, so displays lag one frame.
-		pscorecType.point = pointPlayer;
-		Aisct.point = pointAI;
+		playerText.point = pointPlayer;
+		aiText.point = pointAI;
 					// AiP stays true until puanver turns on after the pause, so exactly one point
 					// is given per goal, and both flags are cleared here.
 					if (rigi.AiP && maxRigidBodyVelocity.puanver) {
