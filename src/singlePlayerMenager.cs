@@ -69,9 +69,9 @@ public class singlePlayerMenager : MonoBehaviour {
 						if(start)
 						{
 							
-							GameObject Newplayer = (GameObject)Instantiate(PlayerPrefab,new Vector3(1.20173f, -0.6184071f , 0.3f),Quaternion.identity);
+							Instantiate(PlayerPrefab,new Vector3(1.20173f, -0.6184071f , 0.3f),Quaternion.identity);
 						
-							GameObject NewAi = (GameObject)Instantiate(AIPrefab,new Vector3(1.20173f, -0.6184071f   ,4.72928f),Quaternion.identity);
+							Instantiate(AIPrefab,new Vector3(1.20173f, -0.6184071f   ,4.72928f),Quaternion.identity);
 							start= false;
 							
 		}
