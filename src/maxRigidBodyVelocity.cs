@@ -18,19 +18,19 @@ GameObject menuObject = GameObject.Find ("Menu");
 		// Leaving the x range -1 to 2.8 or z range -1 to 6 stops the puck and puts it back at the
 		// start spot.
 		if (transform.position.x < -1 || transform.position.x >2.8) {
-			rigidbody.velocity =new Vector3 (0, 0, 0);
+			rigidbody.velocity = Vector3.zero;
 			transform.position = new Vector3 (1.20771f, -0.6453364f , 1.244508f);
 						
 				}
 		if (transform.position.z < -1 || transform.position.z > 6) {
-			rigidbody.velocity = new Vector3 (0, 0, 0);
+			rigidbody.velocity = Vector3.zero;
 			transform.position = new Vector3 (1.20771f, -0.6453364f , 1.244508f);
 		}
 		
 
 		// Outside single-player the puck is held at the start spot every frame.
 		if (!gameMenu.singlePlayer) {
-						rigidbody.velocity = new Vector3 (0, 0, 0);
+						rigidbody.velocity = Vector3.zero;
 						transform.position = new Vector3 (1.20771f, -0.6453364f, 1.244508f);
 				}
 		
@@ -41,7 +41,7 @@ GameObject menuObject = GameObject.Find ("Menu");
 			// waitTime is static, so all instances share one countdown; it starts at 1 second on a
 			// goal.
 			waitTime -= Time.deltaTime;
-			rigidbody.velocity = new Vector3 (0, 0, 0);
+			rigidbody.velocity = Vector3.zero;
 			// After the pause the puck reappears, and puanver lets singlePlayerMenager award one
 			// point and clear AiP.
 			if (waitTime < 0) 
@@ -53,7 +53,7 @@ GameObject menuObject = GameObject.Find ("Menu");
 		if (PlayerP)
 		{
 			
-			rigidbody.velocity = new Vector3 (0, 0, 0);
+			rigidbody.velocity = Vector3.zero;
 			waitTime -= Time.deltaTime; 
 			if (waitTime < 0) 
 			{ 
