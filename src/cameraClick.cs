@@ -10,9 +10,9 @@ public class cameraClick : MonoBehaviour
 
 	// Cast from the main camera through the cursor; only hits on the "masa" table move the
 	// player's target.
-	Ray Ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+	Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			
-		if (Physics.Raycast(Ray, out hit)) { 
+		if (Physics.Raycast(ray, out hit)) { 
 			if( hit.collider.gameObject.tag == "masa"){
 			movePlayer.hedef = hit.point;
 		}
